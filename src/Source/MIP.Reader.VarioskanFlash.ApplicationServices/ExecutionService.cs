@@ -54,7 +54,7 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.ApplicationServices
             bool plateCheckBeforeExecution = Repository.Instance.StoredApplicationSettings.CheckPlateBeforeExecution;
             // Get tray hight to retrieve plate
             IInstrument instrument = base.Engine.GetActualInstrument();
-            decimal trayHight = Repository.Instance.GetTrayZHight((int)instrument.PlateTrayCode);
+            decimal trayHight = Repository.Instance.GetTrayZHight(instrument.PlateTrayCode);
             // Execute
             base.Engine.ExecuteSession(session, plateTransport, trayHight, opticalResponseCompensation, plateCheckBeforeExecution);
         }
