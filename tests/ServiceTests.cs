@@ -5,7 +5,7 @@ using Brimerel.MIP.Reader.VarioskanFlash.ApplicationServices;
 using Xunit;
 
 /// <summary>
-/// Runs the four jobs through the Varioskan Flash services as the platform joins them.
+/// Runs the Varioskan Flash services as the platform joins them.
 /// </summary>
 public class ServiceTests
 {
